@@ -1,0 +1,13 @@
+namespace NorvivexEXMLSeriesLib.Enums
+{
+	/// <summary>
+	/// Edge selection for logic events; OFF is the disabling value.
+	/// </summary>
+	public enum EventTypes
+	{
+		RISE,
+		FALL,
+		BOTH,
+		OFF
+	}
+}
