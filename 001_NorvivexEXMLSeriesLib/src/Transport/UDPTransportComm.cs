@@ -172,20 +172,18 @@ namespace NorvivexEXMLSeriesLib.Transport
 
 
                     // Both terminators are searched because replies may end in CRLF or a bare CR.
-                    // A CRLF match is preferred so its LF is removed along with the CR.
+                    // A line ends at the first CR, and an LF right after it is removed with it.
                     int indexCR = buffer.IndexOf("\r\n");
                     int indexCR1 = buffer.IndexOf("\r");
                     
                     if (indexCR >= 0 || indexCR1 >= 0)
                     {
-                        // The terminator length is 2 for CRLF and 1 for CR. If a bare CR occurs
-                        // earlier than a later CRLF, the CRLF position still wins, so the two
-                        // lines are handed over as one.
-                        int n = (indexCR >= 0 ? 2 : 1);
-                        ByteBuffer _message = buffer.SubByteBuffer(0, (indexCR >= 0 ? indexCR : indexCR1));
+                        // The terminator length is 2 for CRLF and 1 for a bare CR.
+                        int n = (indexCR == indexCR1 ? 2 : 1);
+                        ByteBuffer _message = buffer.SubByteBuffer(0, indexCR1);
                         this.Debug(String.Format("DataReceived: {0}", _message));
 
-                        buffer.Delete(0, (indexCR >= 0 ? indexCR + n : indexCR1 + n));
+                        buffer.Delete(0, indexCR1 + n);
 
                         if (listener != null)
                             listener.ProcessResponse(_message);
