@@ -31,8 +31,6 @@ namespace NorvivexEXMLSeriesLib.Transport
                 this.remotePort = remotePort;
                 this.localPort = localPort;
                 this.buffer = new ByteBuffer();
-                // Any exception in the constructor is only printed, so server and myLock may stay
-                // null. Later calls then fail inside their own catch blocks.
                 server = new UDPServer(this.remoteIP, this.localPort, UDPTransportComm.MAX_BUFFER, this.remotePort);
                 myLock = new CCriticalSection();
 
@@ -40,6 +38,7 @@ namespace NorvivexEXMLSeriesLib.Transport
             catch (Exception ex)
             {
                 CrestronConsole.PrintLine(String.Format("UDPComm.Constructor.Exception.{0}", ex.Message));
+                throw;
             }
         }
 
@@ -59,6 +58,7 @@ namespace NorvivexEXMLSeriesLib.Transport
             catch(Exception ex)
             {
                 CrestronConsole.PrintLine(String.Format("UDPComm.Constructor.Exception.{0}", ex.Message));
+                throw;
             }
         }
 
@@ -127,8 +127,6 @@ namespace NorvivexEXMLSeriesLib.Transport
                 if(message != null)
                 {
                     byte[] _message = message.ToArray();
-                    // There is no null check on server. If construction failed, the resulting
-                    // exception is caught and only logged.
                     this.server.SendData(_message, _message.Length);
                 }
                 
