@@ -171,17 +171,17 @@ namespace NorvivexEXMLSeriesLib.Transport
 
                     // Both terminators are searched because replies may end in CRLF or a bare CR.
                     // A line ends at the first CR, and an LF right after it is removed with it.
-                    int indexCR = buffer.IndexOf("\r\n");
-                    int indexCR1 = buffer.IndexOf("\r");
+                    int indexCRLF = buffer.IndexOf("\r\n");
+                    int indexCR = buffer.IndexOf("\r");
                     
-                    if (indexCR >= 0 || indexCR1 >= 0)
+                    if (indexCRLF >= 0 || indexCR >= 0)
                     {
                         // The terminator length is 2 for CRLF and 1 for a bare CR.
-                        int n = (indexCR == indexCR1 ? 2 : 1);
-                        ByteBuffer _message = buffer.SubByteBuffer(0, indexCR1);
+                        int terminatorLength = (indexCRLF == indexCR ? 2 : 1);
+                        ByteBuffer _message = buffer.SubByteBuffer(0, indexCR);
                         this.Debug(String.Format("DataReceived: {0}", _message));
 
-                        buffer.Delete(0, indexCR1 + n);
+                        buffer.Delete(0, indexCR + terminatorLength);
 
                         if (listener != null)
                             listener.ProcessResponse(_message);
